@@ -1,0 +1,15 @@
+using System;
+
+namespace Sintez
+{
+    class ArrayTypeConverter: System.ComponentModel.ExpandableObjectConverter
+    {
+        /// <summary>
+        /// Any destination type gets empty text, so collapsed arrays show blank.
+        /// </summary>
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        {
+            return "";
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using System.IO;
+using System.Collections;
+using System.Windows.Forms;
+
+namespace Sintez
+{
+    internal static class SpectraWriter
+    {
+        /// <summary>
+        /// One row per frequency of the first spectrum, each spectrum's value tab-separated with
+        /// four decimals; every spectrum must have at least that many values.
+        /// </summary>
+        public static void Write(Spectrum[] arrSpectra, string filePath, SpectraExportMode mode, string setName)
+        {
+            // Outside the try, so a bad path or an empty array throws to the caller.
+            StreamWriter fileStream = new StreamWriter(filePath);
+            ArrayList tArray = arrSpectra[0].arrFreq;
+
+            try
+            {
+                if (mode == SpectraExportMode.SintezM)
+                {
+                    string str;
+
+                    fileStream.WriteLine(setName);
+                    fileStream.WriteLine(tArray.Count.ToString() + ' ' + arrSpectra.Length + " 0");
+                    str = arrSpectra.Aggregate(string.Empty, (current, spec) => current + spec.Damping.ToString() + ' ');
+                    fileStream.WriteLine(str);
+                }
+
+                for (int i = 0; i < tArray.Count; i++)
+                {
+                    string str = ((double)tArray[i]).ToString("F4");
+                    str = arrSpectra.Aggregate(str, (current, spec) => current + '\t' + ((double)spec.arrAccel[i]).ToString("F4"));
+                    fileStream.WriteLine(str);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Errors are only shown; a partly written file remains.
+                Program.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                fileStream.Close();
+            }
+        }
+    }
+}
