@@ -82,11 +82,19 @@ namespace SmProject
         }
 
         /// <summary>
+        /// The nodes that path selects, with the document's namespace bound to its prefix.
+        /// </summary>
+        public XmlNodeList SelectNodes(XPath path)
+        {
+            return _xmlDocument.SelectNodes(path, _xmlnsManager);
+        }
+
+        /// <summary>
         /// Splits the text on spaces, tabs and line breaks and parses each token lazily. A token
         /// still pending at the end of the string is never returned, so the data must end with
         /// whitespace, as the writer's trailing space and indentation ensure.
         /// </summary>
-        private static IEnumerable<float> DataArray(string str)
+        public static IEnumerable<float> DataArray(string str)
         {
             var q = String.Empty;
             var temp = str;

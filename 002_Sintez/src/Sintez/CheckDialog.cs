@@ -665,12 +665,12 @@ namespace Sintez
 			var critCentering_MR = new Criterium();
 			FillCriterium(critCentering_MR, c.MR.Centering);
 			
-			var critRB = new Dictionary<string, Criterium> {
+			var critDictRB = new Dictionary<string, Criterium> {
 				{"critZPA", critZPAvalueRB}, 
 				{"critRSratio", critRSratioRB}, 
 				{"critRSdiff", critRSdiffRB}, 
 			};
-			var critMR = new Dictionary<string, Criterium> {
+			var critDictMR = new Dictionary<string, Criterium> {
 				{"critTimeStep", critTimeStepMR}, 
 				{"critZPA", critZPAvalueMR}, 
 				{"critRSratio", critRSratioMR}, 
@@ -678,13 +678,13 @@ namespace Sintez
 				{"critRSdiff_LFW", critRSdiff_LFW_MR}, 
 				{"critCentr", critCentering_MR}, 
 			};
-			var critASCE = new Dictionary<string, Criterium> {
+			var critDictASCE = new Dictionary<string, Criterium> {
 				{"critZPA", critZPAvalueASCE}, 
 				{"critRSratio", critRSratioASCE}, 
 				{"critRSdiff", critRSdiffASCE}, 
 				{"critPSD", critPSD_ASCE},
 			};
-			var critSEI = new Dictionary<string, Criterium> {
+			var critDictSEI = new Dictionary<string, Criterium> {
 				{"critTimeStep", critTimeStepSEI}, 
 				{"critRSratio", critRSratioSEI}, 
 				{"critDuration", critDurationSEI}, 
@@ -693,10 +693,10 @@ namespace Sintez
 				{"critPSD", critPSD_SEI}, 
 			};
 
-			_propGridRB.SelectedObject = new Results(critRB, critCorrelationRB);
-			_propGridMR.SelectedObject = new Results(critMR, critCorrelationMR);
-			_propGridASCE.SelectedObject = new Results(critASCE, critCorrelationASCE);
-			_propGridSEI.SelectedObject = new Results(critSEI, critCorrelationSEI);
+			_propGridRB.SelectedObject = new Results(critDictRB, critCorrelationRB);
+			_propGridMR.SelectedObject = new Results(critDictMR, critCorrelationMR);
+			_propGridASCE.SelectedObject = new Results(critDictASCE, critCorrelationASCE);
+			_propGridSEI.SelectedObject = new Results(critDictSEI, critCorrelationSEI);
 		}
 
 		/// <summary>

@@ -65,7 +65,7 @@ namespace Sintez
 			    {
 			        if ((args[i][0]=='-')||(args[i][0]=='/'))
 			        {
-			            if (String.Compare("l:", args[i].Substring(1,2), StringComparison.OrdinalIgnoreCase)==0)
+			            if (String.Compare("l:", 0, args[i], 1, 2, StringComparison.OrdinalIgnoreCase)==0)
 			            { 
 			                if (StrLocale!=null)
 			                    ErrArg=true;
@@ -89,7 +89,7 @@ namespace Sintez
 				            }
 			            }
 			            else 
-			            if (String.Compare("log", args[i].Substring(1, 3), StringComparison.OrdinalIgnoreCase)==0)
+			            if (String.Compare("log", 0, args[i], 1, 3, StringComparison.OrdinalIgnoreCase)==0)
 			                Log=true;
 			            else 
 					        ErrArg=true;

@@ -1,0 +1,32 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace Sintez.Controls
+{
+	/// <summary>
+	/// A form with a help page: F1 or the title bar's help button shows the page named by
+	/// HelpTopic, from the Help folder beside the program.
+	/// </summary>
+	public class SintezForm : Form
+	{
+		readonly string _helpTopic;
+
+		/// <summary>
+		/// helpTopic is the page of a form whose topic never changes; a form whose topic does
+		/// overrides HelpTopic instead.
+		/// </summary>
+		public SintezForm(string helpTopic)
+		{
+			_helpTopic = helpTopic;
+			HelpRequested += (sender, e) => {
+				Help.ShowHelp(this, Path.Combine(Application.StartupPath, "Help", HelpTopic));
+				e.Handled = true;
+			};
+		}
+
+		protected virtual string HelpTopic
+		{
+			get { return _helpTopic; }
+		}
+	}
+}
