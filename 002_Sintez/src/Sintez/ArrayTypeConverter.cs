@@ -2,7 +2,7 @@ using System;
 
 namespace Sintez
 {
-    class ArrayTypeConverter: System.ComponentModel.ExpandableObjectConverter
+    class ArrayTypeConverter: System.ComponentModel.ArrayConverter
     {
         /// <summary>
         /// Any destination type gets empty text, so collapsed arrays show blank.

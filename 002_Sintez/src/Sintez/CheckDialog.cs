@@ -126,6 +126,8 @@ namespace Sintez
 			_propGridRB.Dock = _propGridMR.Dock = _propGridASCE.Dock = _propGridSEI.Dock = DockStyle.Fill;
 			_propGridRB.ToolbarVisible = _propGridMR.ToolbarVisible = _propGridASCE.ToolbarVisible = _propGridSEI.ToolbarVisible = false;
 			_propGridRB.HelpVisible = _propGridMR.HelpVisible = _propGridASCE.HelpVisible = _propGridSEI.HelpVisible = false;
+			// Mono's PropertyGrid keeps a BrowsableAttributes value only once its default has been read.
+			foreach (var grid in new[] { _propGridRB, _propGridMR, _propGridASCE, _propGridSEI }) _ = grid.BrowsableAttributes;
 			tabPageRB.Text = Sintez.Properties.Resources.RBdoc;
 			tabPageMR.Text = Sintez.Properties.Resources.MRdoc;
 			tabPageASCE.Text = Sintez.Properties.Resources.ASCEdoc;
