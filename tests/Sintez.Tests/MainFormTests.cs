@@ -106,8 +106,9 @@ namespace Sintez.Tests
         public void SavedProjectReopensIntoTheSameTrees()
         {
             string saved = Path.GetTempFileName(), again = Path.GetTempFileName();
-            using (var form = new MainForm(_project, false)) {
+            using (var form = new MainForm(_project, true)) {
                 form.SaveProject(saved);
+                Assert.Contains(string.Format(Resources.LogSaved, saved), Sample.Find<TextBox>(form, "textBoxLog").Text);
                 using (var reopened = new MainForm(saved, false)) {
                     Assert.Equal(Dump(form), Dump(reopened));
                     reopened.SaveProject(again);
@@ -121,7 +122,7 @@ namespace Sintez.Tests
         public void ExportWritesTheSelectedSetInBothFormats()
         {
             string sintezM = Path.GetTempFileName(), simple = Path.GetTempFileName();
-            using (var form = new MainForm(_project, false)) {
+            using (var form = new MainForm(_project, true)) {
                 var export = (ToolStripMenuItem)((ToolStripMenuItem)form.MainMenuStrip.Items["fileMenuItem"]).DropDownItems["exportMenuItem"];
                 Assert.False(export.Enabled);
                 form.Show();
@@ -129,6 +130,7 @@ namespace Sintez.Tests
                 Assert.True(export.Enabled);
                 form.ExportSpectra(SpectraExportMode.SintezM, sintezM);
                 form.ExportSpectra(SpectraExportMode.Simple, simple);
+                Assert.Contains(string.Format(Resources.LogExported, simple), Sample.Find<TextBox>(form, "textBoxLog").Text);
             }
             string[] lines = File.ReadAllLines(sintezM);
             Assert.Equal(new[] { "X1", "20 1 0", "0.05 " }, lines.Take(3));
