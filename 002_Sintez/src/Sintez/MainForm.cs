@@ -37,7 +37,7 @@ namespace Sintez
 
 		/// <summary>
 		/// Reads the project into new trees and its parameters into Settings; a file that is not a
-		/// project leaves the trees as they were and gives a warning.
+		/// project leaves the trees and the settings as they were and gives a warning.
 		/// </summary>
 		internal void OpenProject(string file)
 		{
@@ -47,13 +47,6 @@ namespace Sintez
 				if (reader.SelectNodes(new XPath(XmlTags.Project)).Count == 0) throw new XmlException();
 				var parameters = (XmlElement)reader.SelectNodes(new XPath(XmlTags.Params))[0];
 				Func<string, string> parameter = tag => parameters[tag].InnerText;
-				Settings.Default.TimeStep = float.Parse(parameter(XmlTags.TimeStep));
-				Settings.Default.Duration = float.Parse(parameter(XmlTags.Duration));
-				Settings.Default.Rise = float.Parse(parameter(XmlTags.Rise));
-				Settings.Default.Decay = float.Parse(parameter(XmlTags.Decay));
-				Settings.Default.Cutoff = int.Parse(parameter(XmlTags.Cutoff));
-				Settings.Default.NumIter = int.Parse(parameter(XmlTags.NumIter));
-				Settings.Default.RandomSeed = int.Parse(parameter(XmlTags.RandomSeed));
 				XmlNodeList sets = reader.SelectNodes(new XPath(XmlTags.Set));
 				for (int i = 1; i <= sets.Count; i++) {
 					string name = ((XmlElement)sets[i - 1]).GetAttribute(XmlAttributes.Name);
@@ -71,6 +64,13 @@ namespace Sintez
 					}
 					setNodes.Add(new[] { specIn, accels, specOut });
 				}
+				Settings.Default.TimeStep = float.Parse(parameter(XmlTags.TimeStep));
+				Settings.Default.Duration = float.Parse(parameter(XmlTags.Duration));
+				Settings.Default.Rise = float.Parse(parameter(XmlTags.Rise));
+				Settings.Default.Decay = float.Parse(parameter(XmlTags.Decay));
+				Settings.Default.Cutoff = int.Parse(parameter(XmlTags.Cutoff));
+				Settings.Default.NumIter = int.Parse(parameter(XmlTags.NumIter));
+				Settings.Default.RandomSeed = int.Parse(parameter(XmlTags.RandomSeed));
 			}
 			catch (Exception ex) {
 				Log(Resources.LogError, ex.Message);
