@@ -128,7 +128,8 @@ namespace math_sintez_console_calculator.Calculator
       *(int*)m_pDataExchange &= ~4;
       SetEvent();
 
-      if (bWaitForFinish)
+      // With no thread left, as after CheckThreadState has released it, there is nothing to wait for.
+      if (bWaitForFinish && m_hThread != null)
       {
         // A zero result means the thread has ended. Each output signal in the meantime is answered
         // on the input event so the worker is never left waiting.
@@ -189,7 +190,7 @@ namespace math_sintez_console_calculator.Calculator
         this.m_gcDataExchange.progressBarValue = *(int*)((byte*)this.m_pDataExchange + 56);
         *(int*)this.m_pDataExchange &= ~8;
         int isProgressBarValueDirty;
-        if (*(int*)((byte*)m_pDataExchange + 56) < 0)
+        if (*(int*)((byte*)m_pDataExchange + 56) >= 0)
         {
           isProgressBarValueDirty = 1;
         }
