@@ -90,9 +90,8 @@ namespace SmProject
         }
 
         /// <summary>
-        /// Splits the text on spaces, tabs and line breaks and parses each token lazily. A token
-        /// still pending at the end of the string is never returned, so the data must end with
-        /// whitespace, as the writer's trailing space and indentation ensure.
+        /// Splits the text on spaces, tabs and line breaks and parses each token lazily, the last
+        /// one too when no whitespace follows it.
         /// </summary>
         public static IEnumerable<float> DataArray(string str)
         {
@@ -121,6 +120,8 @@ namespace SmProject
                         break;
                 }
             }
+            if (!String.IsNullOrEmpty(q))
+                yield return float.Parse(q);
         }
     }
 }

@@ -95,15 +95,18 @@ namespace SmProject
         /// </summary>
         public void WriteSpectrum(string name, float damp, float[] arrFreq, float[] arrAccel, string color)
         {
-            WriteSpectrum(
-                name,
-                damp,
-                arrFreq.Select(x => (double)x).ToArray(),
-                arrAccel.Select(x => (double)x).ToArray(),
-                new Pen(Color.FromName(color), 2F)
+            using (var pen = new Pen(Color.FromName(color), 2F)
                 {
                     DashStyle = DashStyle.Solid
-                });
+                })
+            {
+                WriteSpectrum(
+                    name,
+                    damp,
+                    arrFreq.Select(x => (double)x).ToArray(),
+                    arrAccel.Select(x => (double)x).ToArray(),
+                    pen);
+            }
         }
 
         /// <summary>
