@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Sintez;
 using Sintez.Properties;
@@ -84,6 +86,21 @@ namespace Sintez.Tests
             Results sei = ResultsOf("tabPageSEI");
             Assert.Equal("0.01", sei.TimeStep.dir2.signal[0].data);
             Assert.Null(sei.Duration.dirX);
+        }
+
+        [Fact]
+        public void UntickingARecordsRootUnticksItsRecordsOnTheDialogsThread()
+        {
+            Find<TreeView>("_treeSpecX").Nodes[0].Nodes["X"].Checked = true;
+            TreeView records = Find<TreeView>("_treeAccelX");
+            var threads = new ConcurrentBag<int>();
+            records.AfterCheck += (sender, e) => threads.Add(Thread.CurrentThread.ManagedThreadId);
+            for (int i = 0; i < 10; i++) records.Nodes[0].Checked = i % 2 != 0;
+            Assert.All(records.Nodes[0].Nodes.Cast<TreeNode>(), node => Assert.True(node.Checked));
+            records.Nodes[0].Checked = false;
+            Assert.All(records.Nodes[0].Nodes.Cast<TreeNode>(), node => Assert.False(node.Checked));
+            Assert.False(Find<Button>("buttonOK").Enabled);
+            Assert.All(threads, thread => Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread));
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -141,8 +143,12 @@ namespace Sintez.Tests
         static byte[] Pixels(MainForm form)
         {
             var picture = (Picture)typeof(MainForm).GetField("_picture", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-            var panel = Sample.Find<Panel>(form, "panelPlot");
-            using (var bitmap = new Bitmap(panel.Width, panel.Height)) {
+            return Pixels(picture, Sample.Find<Panel>(form, "panelPlot").Size);
+        }
+
+        static byte[] Pixels(Picture picture, Size size)
+        {
+            using (var bitmap = new Bitmap(size.Width, size.Height)) {
                 using (var graphics = Graphics.FromImage(bitmap)) picture.Buffer.Render(graphics);
                 var data = bitmap.LockBits(new Rectangle(Point.Empty, bitmap.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
                 var bytes = new byte[data.Stride * data.Height];
@@ -175,6 +181,16 @@ namespace Sintez.Tests
                 view.DropDownItems["logXMenuItem"].PerformClick();
                 Assert.True(record.SequenceEqual(Pixels(form)), "records are drawn linearly whatever the scale");
                 Settings.Default.lX_rs = "";
+
+                // On a logarithmic X axis a curve that goes below zero keeps the frame's bottom as
+                // its zero line: none of it rises above the frame's top.
+                var panel = Sample.Find<Panel>(form, "panelPlot");
+                var picture = new Picture(panel, new List<PlotData> { new PlotData(new ArrayList { 1.0, 10.0, 100.0 }, new ArrayList { 1.0, -1.0, 1.0 }, Pens.Blue) });
+                picture.PlotLogX();
+                byte[] pixels = Pixels(picture, panel.Size);
+                var blueRows = Enumerable.Range(0, pixels.Length / 4).Where(i => pixels[4 * i] > 200 && pixels[4 * i + 1] < 50 && pixels[4 * i + 2] < 50).Select(i => i / panel.Width).ToList();
+                Assert.NotEmpty(blueRows);
+                Assert.True(blueRows.Min() >= (int)(0.15 * panel.Height), "the curve starts at row " + blueRows.Min());
             }
         }
     }

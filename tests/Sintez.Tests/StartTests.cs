@@ -50,14 +50,16 @@ namespace Sintez.Tests
         }
 
         [Fact]
-        public void ShortOptionGivesTheWarningInsteadOfACrash()
+        public void ShortOrEmptyOptionGivesTheWarningInsteadOfACrash()
         {
-            using (var process = Start("-lo")) {
-                // The InvalidArgument warning holds the program; before the mend it died at once.
-                if (process.WaitForExit(8000))
-                    Assert.Fail("exited with " + process.ExitCode + ": " + process.StandardError.ReadToEnd());
-                process.Kill();
-                Assert.DoesNotContain("Exception", process.StandardError.ReadToEnd());
+            foreach (var option in new[] { "-lo", "\"\"" }) {
+                using (var process = Start(option)) {
+                    // The InvalidArgument warning holds the program; before the mend it died at once.
+                    if (process.WaitForExit(8000))
+                        Assert.Fail(option + " exited with " + process.ExitCode + ": " + process.StandardError.ReadToEnd());
+                    process.Kill();
+                    Assert.DoesNotContain("Exception", process.StandardError.ReadToEnd());
+                }
             }
         }
     }

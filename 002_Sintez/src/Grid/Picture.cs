@@ -110,7 +110,7 @@ namespace Grid
 
         ~Picture()
         {
-            myBuffer.Dispose();
+            myBuffer?.Dispose();
         }
 
         public BufferedGraphics Buffer
@@ -614,8 +614,9 @@ namespace Grid
         /// </summary>
         public void PlotLogX()
         {
+            _newminX = _minX.Min();
             if (_newminX == 0) _newminX = 0.001f;
-            AutoscaleLog(_maxX.Max(), _minX.Min(), out _newmaxX, out _newminX, out _powerMinX, out _powerMaxX);
+            AutoscaleLog(_maxX.Max(), _newminX, out _newmaxX, out _newminX, out _powerMinX, out _powerMaxX);
             AutoscaleLinear(_maxY.Max(), out _newmaxY, out _majorY, out _minorY);
             // Every decade gets the same width: newmin 0.01 to newmax 1000 is 5 decades, each a
             // fifth of the frame width.

@@ -261,7 +261,7 @@ namespace Sintez
 							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir12_forVerif;
 							buttonN.Enabled = 0 < _treeAccel.Nodes.Count - 2;
 						} else {
-							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir12_forVerif;
+							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir1_forVerif;
 							buttonN.Enabled = false;
 						}
 					} else {
@@ -270,7 +270,7 @@ namespace Sintez
 							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir123_forVerif;
 							if (_treeSpecZ.Visible) buttonN.Enabled = false;
 						} else
-							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir1_forVerif;
+							toolStripStatusLabel1.Text = Sintez.Properties.Resources.Dir12_forVerif;
 					}
 				}
 			}
@@ -433,7 +433,7 @@ namespace Sintez
 			TreeNode parentNode = e.Node.Level == 0 ? e.Node : e.Node.Parent;
 			var nodes = parentNode.Nodes.Cast<TreeNode>();
 			if (e.Node.Level == 0) 
-				nodes.AsParallel().ForAll(node =>  node.Checked = parentNode.Checked);
+				foreach (var node in nodes) node.Checked = parentNode.Checked;
 			else
 				parentNode.Checked = nodes.All(node => node.Checked);
 
@@ -585,8 +585,8 @@ namespace Sintez
 			corrBrowsableAttribute corrNoXYZX = new corrBrowsableAttribute(~17u);
 
 			// Which attribute set applies is chosen by which record lists are non-empty, checking
-			// X first, then Y.
-			if (_verData.listAccelX.Count != 0) {
+			// Z first, then Y; X always has records here.
+			if (_verData.listAccelZ.Count != 0) {
 				_propGridRB.BrowsableAttributes = new AttributeCollection(corrAll, dirAll, critRB);
 				_propGridMR.BrowsableAttributes = new AttributeCollection(corrAll, dirAll, critMR);
 				_propGridASCE.BrowsableAttributes = new AttributeCollection(corrAll, dirAll, critASCE);

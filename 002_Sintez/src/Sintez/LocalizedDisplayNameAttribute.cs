@@ -53,7 +53,7 @@ namespace Sintez
             {
                 try
                 {
-                    return categoryRM.GetString(value);
+                    return categoryRM.GetString(value) ?? value;
                 }
                 catch (Exception)
                 {

@@ -83,7 +83,7 @@ namespace Sintez {
         /// The buffer holds a device context, so it is released here even if the caller never
         /// disposes the Picture.
         /// </summary>
-        ~Picture() { _buffer.Dispose();}
+        ~Picture() { _buffer?.Dispose();}
 
         public BufferedGraphics Buffer { get { return _buffer; } }
 
@@ -229,7 +229,7 @@ namespace Sintez {
             // itself.
             for (int i = _powerMinY + 1; i <= _powerMaxY; i++) {
                 buf = Math.Log10(Math.Pow(10, i) / _newminY);
-                pix = (float) (buf*_scaleY);
+                pix = FrameYcoef*_control.Height - (float) (buf*_scaleY);
                 float xb = 0; //координата отрезка по X
                 float xe = _newmaxX * _scaleX;
                 _buffer.Graphics.DrawLine(_penMajor, xb, pix, xe, pix);
@@ -332,7 +332,7 @@ namespace Sintez {
             }
             for (int i = _powerMinY + 1; i <= _powerMaxY; i++) {
                 buf = Math.Log10(Math.Pow(10, i) / _newminY);
-                float ycoord = (float) (buf*_scaleY);
+                float ycoord = FrameYcoef * _control.Height - (float) (buf*_scaleY);
                 float yb = ycoord;
                 float xe = (float) (Math.Log10(_newmaxX / _newminX) * _scaleX);
                 _buffer.Graphics.DrawLine(_penMajor, 0, ycoord, xe, yb);
@@ -395,9 +395,9 @@ namespace Sintez {
         /// log axes. The points are then scaled to pixels, with Y flipped upward from baseline h.
         /// </summary>
         private void DrawData(Func<float, float> modifyX, Func<float, float> modifyY) {
-            // With negative values the transform already puts the zero line at the origin, so the
-            // baseline is 0. Otherwise it is the bottom of the frame.
-            var h = HasNegativeValues ? 0 : FrameYcoef * _control.Height;
+            // The baseline is the bottom of the frame. With negative values the linear plot's
+            // transform moves it to the centred zero line.
+            var h = FrameYcoef * _control.Height;
             foreach (var dat in _data) {
                 // X and Y are paired by index, so if one array is longer its extra points are
                 // dropped.
@@ -421,13 +421,13 @@ namespace Sintez {
             // Every later coordinate is relative to the frame's top-left corner. ResetTransform at
             // the end undoes this.
             _buffer.Graphics.TranslateTransform(3 * _shiftX, _shiftY);
-            // Moves the origin to the centred zero line for the data only. It is undone before the
-            // grid, which is laid out from the top of the frame.
+            // Moves the frame's bottom, the data's baseline, to the centred zero line for the data
+            // only. It is undone before the grid, which is laid out from the top of the frame.
             if (HasNegativeValues)
-                _buffer.Graphics.TranslateTransform(0F, _scaleY*_newmaxY);
+                _buffer.Graphics.TranslateTransform(0F, _scaleY*_newmaxY - FrameYcoef*_control.Height);
             DrawData(x => x, y => y);
             if (HasNegativeValues)
-                _buffer.Graphics.TranslateTransform(0F, - _scaleY*_newmaxY);
+                _buffer.Graphics.TranslateTransform(0F, FrameYcoef*_control.Height - _scaleY*_newmaxY);
             PlotGridLinear();
             PlotLabelXLin();
             PlotLabelYLin();
@@ -446,10 +446,10 @@ namespace Sintez {
             _buffer.Graphics.ResetTransform();
         }
         public void PlotLogX() {
+            _newminX = _minX.Min();
             if (_newminX == 0) _newminX = 0.001F;
-            // AutoscaleLog overwrites _newminX from the smallest X, so all X values must be
-            // positive.
-            AutoscaleLog(_maxX.Max(), _minX.Min(), out _newmaxX, out _newminX, out _powerMinX, out _powerMaxX);
+            // A smallest X of zero is taken as 0.001; AutoscaleLog widens it to a whole decade.
+            AutoscaleLog(_maxX.Max(), _newminX, out _newmaxX, out _newminX, out _powerMinX, out _powerMaxX);
             AutoscaleLinear(_maxY.Max(), out _newmaxY, out _majorY, out _minorY);
             _scaleX = _frameXcoef * _control.Width / (float)Math.Log10(_newmaxX / _newminX);
             _scaleY = FrameYcoef * _control.Height / _newmaxY;

@@ -63,7 +63,7 @@ namespace Sintez
 			{ 
 			    for (int i=1; i < args.Length; ++i)
 			    {
-			        if ((args[i][0]=='-')||(args[i][0]=='/'))
+			        if ((args[i].Length > 0) && ((args[i][0]=='-')||(args[i][0]=='/')))
 			        {
 			            if (String.Compare("l:", 0, args[i], 1, 2, StringComparison.OrdinalIgnoreCase)==0)
 			            { 
@@ -95,7 +95,7 @@ namespace Sintez
 					        ErrArg=true;
 		            }
 			        else 
-			        if (FileName==null)
+			        if ((FileName==null) && (args[i].Length > 0))
 					    FileName=args[i];
 				    else 
 					    ErrArg=true;

@@ -14,9 +14,10 @@ namespace Sintez
         /// </summary>
         public static void Write(Spectrum[] arrSpectra, string filePath, SpectraExportMode mode, string setName)
         {
-            // Outside the try, so a bad path or an empty array throws to the caller.
-            StreamWriter fileStream = new StreamWriter(filePath);
+            // Outside the try, so a bad path or an empty array throws to the caller, an empty array
+            // before the file is opened.
             ArrayList tArray = arrSpectra[0].arrFreq;
+            StreamWriter fileStream = new StreamWriter(filePath);
 
             try
             {
