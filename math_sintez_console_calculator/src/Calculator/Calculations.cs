@@ -133,14 +133,14 @@ namespace math_sintez_console_calculator.Calculator
       {
         // A zero result means the thread has ended. Each output signal in the meantime is answered
         // on the input event so the worker is never left waiting.
-        while (Module1.WaitForSingleObject(m_hThread, 0) != 0)
+        while (NativeMethods.WaitForSingleObject(m_hThread, 0) != 0)
         {
           if (WaitForSintez(10) != 0)
           {
             SetEvent();
           }
         }
-        Module1.CloseHandle(m_hThread);
+        NativeMethods.CloseHandle(m_hThread);
         m_hThread = (void*)0;
         *(int*)m_pDataExchange = 0;
       }
@@ -176,7 +176,7 @@ namespace math_sintez_console_calculator.Calculator
             dwCalcState = *(int*)this.m_pDataExchange;
             break;
           }
-          nWait = (int)Module1.WaitForSingleObject(this.m_hThread, 0);
+          nWait = (int)NativeMethods.WaitForSingleObject(this.m_hThread, 0);
         }
         while (nWait != 0);
       }
@@ -230,8 +230,8 @@ namespace math_sintez_console_calculator.Calculator
       }
       if ((dwCalcState & 64) != 0)
       {
-        Module1.FromNative(ref m_gcDataExchange.arrIter, (CDoubleArray*)((byte*)m_pDataExchange + 236));
-        Module1.FromNative(ref m_gcDataExchange.arrSteps, (CDoubleArray*)((byte*)m_pDataExchange + 216));
+        NativeMethods.FromNative(ref m_gcDataExchange.arrIter, (CDoubleArray*)((byte*)m_pDataExchange + 236));
+        NativeMethods.FromNative(ref m_gcDataExchange.arrSteps, (CDoubleArray*)((byte*)m_pDataExchange + 216));
         m_gcDataExchange.timeHist.m_nIterAll += *(int*)((byte*)m_pDataExchange + 92);
         *(int*)m_pDataExchange &= ~64;
         dataExchanged = 1;
@@ -239,10 +239,10 @@ namespace math_sintez_console_calculator.Calculator
       // Only the stop bit is left and the thread has exited, so the handles are released.
       if (dwCalcState == 1 && nWait == 0)
       {
-        Module1.CloseHandle(m_hThread);
+        NativeMethods.CloseHandle(m_hThread);
         *(int*)m_pDataExchange = 0;
-        Module1.CloseHandle(m_hEventIn);
-        Module1.CloseHandle(m_hEventOut);
+        NativeMethods.CloseHandle(m_hEventIn);
+        NativeMethods.CloseHandle(m_hEventOut);
           m_hThread = (void*)0;
           m_hEventIn = (void*)0;
           m_hEventOut = (void*)0;
@@ -262,33 +262,33 @@ namespace math_sintez_console_calculator.Calculator
       if (m_hThread != null)
       {
         // Ends the worker at once, whatever it is doing.
-        Module1.TerminateThread(m_hThread, 0);
-        Module1.CloseHandle(m_hThread);
+        NativeMethods.TerminateThread(m_hThread, 0);
+        NativeMethods.CloseHandle(m_hThread);
       }
       if (m_hEventIn != null)
       {
         // Only the input event is checked, so both events are taken to exist together.
-        Module1.CloseHandle(m_hEventIn);
-        Module1.CloseHandle(m_hEventOut);
+        NativeMethods.CloseHandle(m_hEventIn);
+        NativeMethods.CloseHandle(m_hEventOut);
       }
       if (m_pDataExchange != null)
       {
         CDataExchange* pDataExchange = m_pDataExchange;
-        Module1.aiv(pDataExchange);
-        Module1.delete(pDataExchange);
+        NativeMethods.FreeContents(pDataExchange);
+        NativeMethods.delete(pDataExchange);
       }
     }
 
     private unsafe void SetEvent()
     {
-      Module1.SetEvent(m_hEventIn);
+      NativeMethods.SetEvent(m_hEventIn);
     }
 
     private unsafe int WaitForSintez(uint dwMilliseconds)
     {
       int isSignalled;
       // Zero is WAIT_OBJECT_0, and a timeout gives 0 here. A wait of 0 ms only polls.
-      if (Module1.WaitForSingleObject(m_hEventOut, dwMilliseconds) == 0)
+      if (NativeMethods.WaitForSingleObject(m_hEventOut, dwMilliseconds) == 0)
       {
         isSignalled = 1;
       }
@@ -303,7 +303,7 @@ namespace math_sintez_console_calculator.Calculator
     private unsafe void SignalAndWait()
     {
       // uint.MaxValue waits with no timeout.
-      Module1.SignalObjectAndWait(m_hEventIn, m_hEventOut, uint.MaxValue, 0);
+      NativeMethods.SignalObjectAndWait(m_hEventIn, m_hEventOut, uint.MaxValue, 0);
     }
 
     [HandleProcessCorruptedStateExceptions]

@@ -30,7 +30,7 @@ namespace math_sintez_console_calculator.IntPtrs
     public CCriterionCheckResult* results;
   }
 
-  public static unsafe class Module1
+  public static unsafe class NativeMethods
   {
     /// <summary>
     /// Allocates zeroed unmanaged memory; delete frees it.
@@ -51,7 +51,7 @@ namespace math_sintez_console_calculator.IntPtrs
     /// <summary>
     /// Frees everything the data points at, not the data itself.
     /// </summary>
-    public static void air(CCriteriaCheckData* data)
+    public static void FreeContents(CCriteriaCheckData* data)
     {
       for (int i = 0; i < data->count; i++)
       {

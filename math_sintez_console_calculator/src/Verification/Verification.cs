@@ -36,8 +36,8 @@ namespace math_sintez_console_calculator.Verification
       if (ptr != null)
       {
         CCriteriaCheckData* pTarget = ptr;
-        Module1.air(pTarget);
-        Module1.delete(pTarget);
+        NativeMethods.FreeContents(pTarget);
+        NativeMethods.delete(pTarget);
       }
     }
 
@@ -47,8 +47,8 @@ namespace math_sintez_console_calculator.Verification
       if (ptr != null)
       {
         CCriteriaCheckData* pTarget = ptr;
-        Module1.air(pTarget);
-        Module1.delete(pTarget);
+        NativeMethods.FreeContents(pTarget);
+        NativeMethods.delete(pTarget);
       }
     }
 
@@ -71,9 +71,9 @@ namespace math_sintez_console_calculator.Verification
       m_pRes = new VerificationResults();
       DocumentResults[] docs = { m_pRes.RB, m_pRes.MR, m_pRes.ASCE, m_pRes.SEI };
       var slots = docs.SelectMany((doc, d) => Criteria.Documents[d].Select(crit => new { doc, crit })).ToArray();
-      m_pData = (CCriteriaCheckData*)Module1.alloc(sizeof(CCriteriaCheckData));
+      m_pData = (CCriteriaCheckData*)NativeMethods.alloc(sizeof(CCriteriaCheckData));
       m_pData->count = slots.Length;
-      m_pData->results = (CCriterionCheckResult*)Module1.alloc(slots.Length * sizeof(CCriterionCheckResult));
+      m_pData->results = (CCriterionCheckResult*)NativeMethods.alloc(slots.Length * sizeof(CCriterionCheckResult));
       for (int bit = 0; bit < slots.Length; bit++)
       {
         CCriterionCheckResult* crit = m_pData->results + bit;
@@ -101,8 +101,8 @@ namespace math_sintez_console_calculator.Verification
     {
       CDirection dir;
       dir.count = values.Length;
-      dir.value = (double*)Module1.alloc(values.Length * sizeof(double));
-      dir.res = (int*)Module1.alloc(values.Length * sizeof(int));
+      dir.value = (double*)NativeMethods.alloc(values.Length * sizeof(double));
+      dir.res = (int*)NativeMethods.alloc(values.Length * sizeof(int));
       for (int k = 0; k < values.Length; k++)
       {
         bool evaluated = !double.IsNaN(values[k]) && !double.IsInfinity(values[k]);
