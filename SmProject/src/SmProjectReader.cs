@@ -78,7 +78,7 @@ namespace SmProject
                 return false;
             }
             // Compares the length with zero, so empty data counts as a failure.
-            return accel.Length != default(int);
+            return accel.Length != 0;
         }
 
         /// <summary>
@@ -96,10 +96,9 @@ namespace SmProject
         public static IEnumerable<float> DataArray(string str)
         {
             var q = String.Empty;
-            var temp = str;
-            for (var i = 0; i < temp.Length; i++)
+            for (var i = 0; i < str.Length; i++)
             {
-                var ch = temp[i];
+                var ch = str[i];
                 switch (ch)
                 {
                     case ' ':

@@ -539,7 +539,7 @@ namespace Sintez
 			SEI = RB = MR = ASCE = 0;
 
 			foreach (var node in treeViewCrit.Nodes.Cast<TreeNode>().SelectMany(parentNode => 
-				parentNode.Nodes.Cast<SintezTreeNode>()).Where(t => t.Checked).Select(t => t)) 
+				parentNode.Nodes.Cast<SintezTreeNode>()).Where(t => t.Checked)) 
 			{
 				switch(node.Doc) {
 					case 0:

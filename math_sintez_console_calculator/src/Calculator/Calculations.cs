@@ -141,15 +141,14 @@ namespace math_sintez_console_calculator.Calculator
           }
         }
         NativeMethods.CloseHandle(m_hThread);
-        m_hThread = (void*)0;
+        m_hThread = null;
         *(int*)m_pDataExchange = 0;
       }
     }
 
     public static string GetDate()
     {
-      string date = "Feb  7 2018";
-        return date;
+      return "Feb  7 2018";
     }
 
     /// <summary>
@@ -189,16 +188,7 @@ namespace math_sintez_console_calculator.Calculator
       {
         this.m_gcDataExchange.progressBarValue = *(int*)((byte*)this.m_pDataExchange + 56);
         *(int*)this.m_pDataExchange &= ~8;
-        int isProgressBarValueDirty;
-        if (*(int*)((byte*)m_pDataExchange + 56) >= 0)
-        {
-          isProgressBarValueDirty = 1;
-        }
-        else
-        {
-          isProgressBarValueDirty = 0;
-        }
-        dataExchanged = isProgressBarValueDirty;
+        dataExchanged = *(int*)((byte*)m_pDataExchange + 56) >= 0 ? 1 : 0;
       }
       if ((dwCalcState & 16) != 0)
       {
@@ -243,9 +233,9 @@ namespace math_sintez_console_calculator.Calculator
         *(int*)m_pDataExchange = 0;
         NativeMethods.CloseHandle(m_hEventIn);
         NativeMethods.CloseHandle(m_hEventOut);
-          m_hThread = (void*)0;
-          m_hEventIn = (void*)0;
-          m_hEventOut = (void*)0;
+          m_hThread = null;
+          m_hEventIn = null;
+          m_hEventOut = null;
         return CalculationThreadState.NotSet;
       }
       // Acknowledges the copy so the worker can continue.
@@ -273,9 +263,8 @@ namespace math_sintez_console_calculator.Calculator
       }
       if (m_pDataExchange != null)
       {
-        CDataExchange* pDataExchange = m_pDataExchange;
-        NativeMethods.FreeContents(pDataExchange);
-        NativeMethods.delete(pDataExchange);
+        NativeMethods.FreeContents(m_pDataExchange);
+        NativeMethods.delete(m_pDataExchange);
       }
     }
 
@@ -286,18 +275,8 @@ namespace math_sintez_console_calculator.Calculator
 
     private unsafe int WaitForSintez(uint dwMilliseconds)
     {
-      int isSignalled;
       // Zero is WAIT_OBJECT_0, and a timeout gives 0 here. A wait of 0 ms only polls.
-      if (NativeMethods.WaitForSingleObject(m_hEventOut, dwMilliseconds) == 0)
-      {
-        isSignalled = 1;
-      }
-      else
-      {
-        isSignalled = 0;
-      }
-
-      return isSignalled;
+      return NativeMethods.WaitForSingleObject(m_hEventOut, dwMilliseconds) == 0 ? 1 : 0;
     }
 
     private unsafe void SignalAndWait()

@@ -21,7 +21,7 @@ namespace math_sintez_console_calculator.Verification
 
     public unsafe Verification()
     {
-      m_pData = (CCriteriaCheckData*)0;
+      m_pData = null;
       m_pRes = null;
     }
 
@@ -32,23 +32,19 @@ namespace math_sintez_console_calculator.Verification
 
     private unsafe void ReleaseOnDispose()
     {
-      CCriteriaCheckData* ptr = m_pData;
-      if (ptr != null)
+      if (m_pData != null)
       {
-        CCriteriaCheckData* pTarget = ptr;
-        NativeMethods.FreeContents(pTarget);
-        NativeMethods.delete(pTarget);
+        NativeMethods.FreeContents(m_pData);
+        NativeMethods.delete(m_pData);
       }
     }
 
     private unsafe void ReleaseOnFinalize()
     {
-      CCriteriaCheckData* ptr = m_pData;
-      if (ptr != null)
+      if (m_pData != null)
       {
-        CCriteriaCheckData* pTarget = ptr;
-        NativeMethods.FreeContents(pTarget);
-        NativeMethods.delete(pTarget);
+        NativeMethods.FreeContents(m_pData);
+        NativeMethods.delete(m_pData);
       }
     }
 
@@ -121,16 +117,7 @@ namespace math_sintez_console_calculator.Verification
       gcCrit.dirX.FromNative(&Crit->dirX, stndName, valueName);
       gcCrit.dirY.FromNative(&Crit->dirY, stndName, valueName);
       gcCrit.dirZ.FromNative(&Crit->dirZ, stndName, valueName);
-      int isUsed;
-      if (Crit->used != 0)
-      {
-        isUsed = 1;
-      }
-      else
-      {
-        isUsed = 0;
-      }
-      gcCrit.used = (isUsed != 0);
+      gcCrit.used = Crit->used != 0;
     }
 
     /// <summary>
