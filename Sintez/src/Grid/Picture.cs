@@ -95,7 +95,7 @@ namespace Grid
             myBuffer.Graphics.Clear(Color.White);
 
             // Shifts are fractions of the control size, so the layout scales with the window.
-            _shiftX = 0.025000006f * _control.Width;
+            _shiftX = (1 - frameXcoef) / 4 * _control.Width;
             _shiftY = 0.15f * _control.Height;
 
             _penMajor = new Pen(Color.Gray)
@@ -180,9 +180,9 @@ namespace Grid
             float x = 2*_shiftX;
             float y;
             if (HasNegativeValues)
-                y = -0.7f*_control.Height - _scaleY*_newmaxY;
+                y = -frameYcoef*_control.Height - _scaleY*_newmaxY;
             else
-                y = -0.7f*_control.Height - _scaleY*_newmaxY/2;
+                y = -frameYcoef*_control.Height - _scaleY*_newmaxY/2;
             // DirectionVertical text runs top to bottom, and turning the page by 180° makes it
             // read bottom to top. Under this rotation both coordinates are negated, hence the
             // negative y. The reverse rotation must follow, or everything drawn later is turned as
@@ -224,7 +224,7 @@ namespace Grid
             if (lY == null) return;
             stringSize = myBuffer.Graphics.MeasureString(lY, drawFont);
             float x = 2*_shiftX;
-            float y = -0.7f*_control.Height - _scaleY*(float) Math.Log10(_newmaxY/_newminY)/2;
+            float y = -frameYcoef*_control.Height - _scaleY*(float) Math.Log10(_newmaxY/_newminY)/2;
             myBuffer.Graphics.RotateTransform(180);
             myBuffer.Graphics.DrawString(lY, drawFont, drawBrush,
                 x - stringSize.Height/2, y - (stringSize.Width/2), sf);

@@ -574,15 +574,15 @@ namespace Sintez
 			critBrowsableAttribute critASCE = new critBrowsableAttribute(ASCE);
 			critBrowsableAttribute critSEI = new critBrowsableAttribute(SEI);
 
-			// The direction masks clear single bits: ~4u clears bit 2, and ~6u clears bits 1 and
-			// 2. The correlation mask 17 has bits 0 and 4 set, and ~17u has every other bit set.
+			// The direction masks clear the Z bit, or the Y and Z bits. The correlation mask SHOW_XY
+			// has bits 0 and 4 set, and its complement has every other bit set.
 			dirBrowsableAttribute dirAll = new dirBrowsableAttribute(UInt32.MaxValue);
-			dirBrowsableAttribute dirNoZ = new dirBrowsableAttribute(~4u);
-			dirBrowsableAttribute dirNoYZ = new dirBrowsableAttribute(~6u);
+			dirBrowsableAttribute dirNoZ = new dirBrowsableAttribute(~dirBrowsableAttribute.SHOW_z);
+			dirBrowsableAttribute dirNoYZ = new dirBrowsableAttribute(~(dirBrowsableAttribute.SHOW_y | dirBrowsableAttribute.SHOW_z));
 
 			corrBrowsableAttribute corrAll = new corrBrowsableAttribute(UInt32.MaxValue);
-			corrBrowsableAttribute corrXYZX = new corrBrowsableAttribute(17u);
-			corrBrowsableAttribute corrNoXYZX = new corrBrowsableAttribute(~17u);
+			corrBrowsableAttribute corrXYZX = new corrBrowsableAttribute(corrBrowsableAttribute.SHOW_XY);
+			corrBrowsableAttribute corrNoXYZX = new corrBrowsableAttribute(~corrBrowsableAttribute.SHOW_XY);
 
 			// Which attribute set applies is chosen by which record lists are non-empty, checking
 			// Z first, then Y; X always has records here.
@@ -795,42 +795,42 @@ namespace Sintez
 			treeViewCrit.Nodes.Add("ASCE 4-98");
 			treeViewCrit.Nodes.Add("ASCE/SEI 43-05");
 
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(2, Sintez.Properties.Resources.critZPA));
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(8, Sintez.Properties.Resources.critRSratio));
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(16, Sintez.Properties.Resources.critRSdiff));
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(32, Sintez.Properties.Resources.critCorr));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, Sintez.Properties.Resources.critZPA));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, Sintez.Properties.Resources.critRSratio));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, Sintez.Properties.Resources.critRSdiff));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, Sintez.Properties.Resources.critCorr));
 			// Correlation needs records in more than one direction, so without Y records it is
 			// disabled.
 			if (_verData.listAccelY.Count == 0) (treeViewCrit.Nodes[0].LastNode as SintezTreeNode).Enabled = false;
 			
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(1, Sintez.Properties.Resources.critTimeStep));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(2, Sintez.Properties.Resources.critZPA));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(8, Sintez.Properties.Resources.critRSratio));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(16, Sintez.Properties.Resources.critRSdiff));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(32, Sintez.Properties.Resources.critCorr));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_TimeStep, Sintez.Properties.Resources.critTimeStep));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, Sintez.Properties.Resources.critZPA));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, Sintez.Properties.Resources.critRSratio));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, Sintez.Properties.Resources.critRSdiff));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, Sintez.Properties.Resources.critCorr));
 			if (_verData.listAccelY.Count == 0) (treeViewCrit.Nodes[1].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(64, Sintez.Properties.Resources.critRSdiff_LFW));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff_LFW, Sintez.Properties.Resources.critRSdiff_LFW));
 			(treeViewCrit.Nodes[1].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(128, Sintez.Properties.Resources.critCentr));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Centring, Sintez.Properties.Resources.critCentr));
 			(treeViewCrit.Nodes[1].LastNode as SintezTreeNode).Enabled = false;
 			
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(2, Sintez.Properties.Resources.critZPA));
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(8, Sintez.Properties.Resources.critRSratio));
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(16, Sintez.Properties.Resources.critRSdiff));
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(32, Sintez.Properties.Resources.critCorr));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, Sintez.Properties.Resources.critZPA));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, Sintez.Properties.Resources.critRSratio));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, Sintez.Properties.Resources.critRSdiff));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, Sintez.Properties.Resources.critCorr));
 			if (_verData.listAccelY.Count == 0) (treeViewCrit.Nodes[2].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(256, Sintez.Properties.Resources.critPSD));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_PSD, Sintez.Properties.Resources.critPSD));
 			(treeViewCrit.Nodes[2].LastNode as SintezTreeNode).Enabled = false;
 
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(4, Sintez.Properties.Resources.critDuration));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(1, Sintez.Properties.Resources.critTimeStep));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(8, Sintez.Properties.Resources.critRSratio));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(16, Sintez.Properties.Resources.critRSdiff));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(32, Sintez.Properties.Resources.critCorr));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Duration, Sintez.Properties.Resources.critDuration));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_TimeStep, Sintez.Properties.Resources.critTimeStep));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, Sintez.Properties.Resources.critRSratio));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, Sintez.Properties.Resources.critRSdiff));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, Sintez.Properties.Resources.critCorr));
 			if (_verData.listAccelY.Count == 0) (treeViewCrit.Nodes[3].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(64, Sintez.Properties.Resources.critRSdiff_LFW));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff_LFW, Sintez.Properties.Resources.critRSdiff_LFW));
 			(treeViewCrit.Nodes[3].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(256, Sintez.Properties.Resources.critPSD));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_PSD, Sintez.Properties.Resources.critPSD));
 			(treeViewCrit.Nodes[3].LastNode as SintezTreeNode).Enabled = false;
 
 			// SetFlags is detached while checks are restored. It rebuilds _flags from the nodes
@@ -900,29 +900,29 @@ namespace Sintez
 			// Here Doc and Crit are given explicitly. They must equal the document index and the
 			// position of that criterion in GroupByDocuments, so both views map to the same bits
 			// in _flags.
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(1, 1, 0, Sintez.Properties.Resources.MRdoc));
-			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(1, 3, 1, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_TimeStep, 1, 0, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[0].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_TimeStep, 3, 1, Sintez.Properties.Resources.SEIdoc));
 
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(2, 0, 0, Sintez.Properties.Resources.RBdoc));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(2, 1, 1, Sintez.Properties.Resources.MRdoc));
-			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(2, 2, 0, Sintez.Properties.Resources.ASCEdoc));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, 0, 0, Sintez.Properties.Resources.RBdoc));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, 1, 1, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[1].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_ZPA, 2, 0, Sintez.Properties.Resources.ASCEdoc));
 
-			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(4, 3, 0, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[2].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Duration, 3, 0, Sintez.Properties.Resources.SEIdoc));
 
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(8, 0, 1, Sintez.Properties.Resources.RBdoc));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(8, 1, 2, Sintez.Properties.Resources.MRdoc));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(8, 2, 1, Sintez.Properties.Resources.ASCEdoc));
-			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(8, 3, 2, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, 0, 1, Sintez.Properties.Resources.RBdoc));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, 1, 2, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, 2, 1, Sintez.Properties.Resources.ASCEdoc));
+			treeViewCrit.Nodes[3].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSratio, 3, 2, Sintez.Properties.Resources.SEIdoc));
 
-			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(16, 0, 2, Sintez.Properties.Resources.RBdoc));
-			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(16, 1, 3, Sintez.Properties.Resources.MRdoc));
-			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(16, 2, 2, Sintez.Properties.Resources.ASCEdoc));
-			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(16, 3, 3, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, 0, 2, Sintez.Properties.Resources.RBdoc));
+			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, 1, 3, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, 2, 2, Sintez.Properties.Resources.ASCEdoc));
+			treeViewCrit.Nodes[4].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff, 3, 3, Sintez.Properties.Resources.SEIdoc));
 
-			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(32, 0, 3, Sintez.Properties.Resources.RBdoc));
-			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(32, 1, 4, Sintez.Properties.Resources.MRdoc));
-			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(32, 2, 3, Sintez.Properties.Resources.ASCEdoc));
-			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(32, 3, 4, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, 0, 3, Sintez.Properties.Resources.RBdoc));
+			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, 1, 4, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, 2, 3, Sintez.Properties.Resources.ASCEdoc));
+			treeViewCrit.Nodes[5].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Correlation, 3, 4, Sintez.Properties.Resources.SEIdoc));
 			// Without Y records, the whole correlation group is disabled as well as each document
 			// under it.
 			if (_verData.listAccelY.Count == 0) {
@@ -930,19 +930,19 @@ namespace Sintez
 				foreach (SintezTreeNode node in treeViewCrit.Nodes[5].Nodes) node.Enabled = false;
 			}
 			(treeViewCrit.Nodes[6] as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[6].Nodes.Add(new SintezTreeNode(64, 1, 5, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[6].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff_LFW, 1, 5, Sintez.Properties.Resources.MRdoc));
 			(treeViewCrit.Nodes[6].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[6].Nodes.Add(new SintezTreeNode(64, 3, 5, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[6].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_RSdiff_LFW, 3, 5, Sintez.Properties.Resources.SEIdoc));
 			(treeViewCrit.Nodes[6].LastNode as SintezTreeNode).Enabled = false;
 
 			(treeViewCrit.Nodes[7] as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[7].Nodes.Add(new SintezTreeNode(128, 1, 6, Sintez.Properties.Resources.MRdoc));
+			treeViewCrit.Nodes[7].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_Centring, 1, 6, Sintez.Properties.Resources.MRdoc));
 			(treeViewCrit.Nodes[7].LastNode as SintezTreeNode).Enabled = false;
 
 			(treeViewCrit.Nodes[8] as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[8].Nodes.Add(new SintezTreeNode(256, 2, 4, Sintez.Properties.Resources.ASCEdoc));
+			treeViewCrit.Nodes[8].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_PSD, 2, 4, Sintez.Properties.Resources.ASCEdoc));
 			(treeViewCrit.Nodes[8].LastNode as SintezTreeNode).Enabled = false;
-			treeViewCrit.Nodes[8].Nodes.Add(new SintezTreeNode(256, 3, 6, Sintez.Properties.Resources.SEIdoc));
+			treeViewCrit.Nodes[8].Nodes.Add(new SintezTreeNode(critBrowsableAttribute.SHOW_PSD, 3, 6, Sintez.Properties.Resources.SEIdoc));
 			(treeViewCrit.Nodes[8].LastNode as SintezTreeNode).Enabled = false;
 			
 			// Same reason as in GroupByDocuments: _flags must not be rebuilt while the loop is

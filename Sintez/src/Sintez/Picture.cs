@@ -73,7 +73,7 @@ namespace Sintez {
             _buffer.Graphics.Clear(Color.White);
             // Horizontal margin unit. The frame starts at three of these, and the Y caption sits
             // at two.
-            _shiftX = 0.025000006F * _control.Width;
+            _shiftX = (1 - _frameXcoef) / 4 * _control.Width;
             _shiftY = 0.15F * _control.Height;
             _penMajor = new Pen(Color.Gray) {DashStyle = DashStyle.Dash};
             _penMinor = new Pen(Color.Gray) {DashStyle = DashStyle.Dot};

@@ -102,7 +102,7 @@ namespace Sintez
                 string str = string.Format("{0} ", acc.arrValues[i]);
                 int strLength = str.Length;
 
-                if ((128) <= (previousLength + strLength))
+                if (MaxXmlStringLength <= (previousLength + strLength))
                 {
                     Indent(false);
                     previousLength = IndentLength;

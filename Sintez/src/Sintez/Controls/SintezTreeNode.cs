@@ -14,13 +14,13 @@ namespace Sintez.Controls
 		{
 		}
 
-		public SintezTreeNode(int attr, string text)
+		public SintezTreeNode(uint attr, string text)
 			: base(text)
 		{
-			Attr = (uint)attr;
+			Attr = attr;
 		}
 
-		public SintezTreeNode(int attr, int doc, int crit, string text)
+		public SintezTreeNode(uint attr, int doc, int crit, string text)
 			: this(attr, text)
 		{
 			Doc = doc;
