@@ -95,7 +95,7 @@ namespace SmProject
         /// </summary>
         public static IEnumerable<float> DataArray(string str)
         {
-            var q = String.Empty;
+            var token = String.Empty;
             for (var i = 0; i < str.Length; i++)
             {
                 var ch = str[i];
@@ -106,21 +106,21 @@ namespace SmProject
                     case '\n':
                     case '\r':
                         {
-                            if (!String.IsNullOrEmpty(q))
+                            if (!String.IsNullOrEmpty(token))
                             {
-                                var num = float.Parse(q);
-                                q = string.Empty;
+                                var num = float.Parse(token);
+                                token = string.Empty;
                                 yield return num;
                             }
                             break;
                         }
                     default:
-                        q += ch;
+                        token += ch;
                         break;
                 }
             }
-            if (!String.IsNullOrEmpty(q))
-                yield return float.Parse(q);
+            if (!String.IsNullOrEmpty(token))
+                yield return float.Parse(token);
         }
     }
 }

@@ -51,11 +51,11 @@ namespace SmProject
         protected void Indent(bool beforeEndElement)
         {
             _textWriter.WriteLine();
-            int num = (beforeEndElement ? IndentLevel - 1 : IndentLevel) * Indentation;
-            while (num > 0)
+            int indent = (beforeEndElement ? IndentLevel - 1 : IndentLevel) * Indentation;
+            while (indent > 0)
             {
                 _textWriter.Write(IndentChar);
-                num--;
+                indent--;
             }
         }
 
@@ -131,14 +131,14 @@ namespace SmProject
             for (var i = 0; i < arrFreq.Length; i++)
             {
                 var text = String.Format("{0} {1} ", arrFreq[i], arrAccel[i]);
-                var num3 = text.Length;
-                if (MaxXmlStringLength < (length + num3))
+                var textLength = text.Length;
+                if (MaxXmlStringLength < (length + textLength))
                 {
                     Indent(false);
                     length = IndentLength;
                 }
                 WriteRaw(text);
-                length += num3;
+                length += textLength;
             }
             // The closing tag is pulled back one level to sit under the opening tag.
             Indent(true);

@@ -393,14 +393,14 @@ namespace Sintez
 		void TreeSpectraAfterCheck(TreeView treeSpectra, TreeViewEventArgs e)
 		{
 			// это первый уровень дерева
-			TreeNode newNode = treeSpectra.Nodes[0];
+			TreeNode rootNode = treeSpectra.Nodes[0];
 
-			if (e.Node == newNode) {
+			if (e.Node == rootNode) {
 				e.Node.Checked = false;
 			}
 				// установить только флажок этого узла, остальные - сбросить
 			else {
-				foreach (var node in newNode.Nodes.Cast<TreeNode>().Where(node => node != e.Node)) node.Checked = false;
+				foreach (var node in rootNode.Nodes.Cast<TreeNode>().Where(node => node != e.Node)) node.Checked = false;
 			}
 		}
 
@@ -567,7 +567,7 @@ namespace Sintez
 
 			// The check is driven by _flags, the bit layout from SetFlags. The RB, MR, ASCE and
 			// SEI masks above only choose which result rows the property grids show.
-			var c = Verification.Check(_flags);
+			var checkResults = Verification.Check(_flags);
 
 			critBrowsableAttribute critRB = new critBrowsableAttribute(RB);
 			critBrowsableAttribute critMR = new critBrowsableAttribute(MR);
@@ -622,50 +622,50 @@ namespace Sintez
 
 			var critTimeStepMR = new Criterium();
 			var critTimeStepSEI = new Criterium();
-			FillCriterium(critTimeStepMR, c.MR.TimeStep);
-			FillCriterium(critTimeStepSEI, c.SEI.TimeStep);
+			FillCriterium(critTimeStepMR, checkResults.MR.TimeStep);
+			FillCriterium(critTimeStepSEI, checkResults.SEI.TimeStep);
 			var critZPAvalueRB = new Criterium();
 			var critZPAvalueMR = new Criterium();
 			var critZPAvalueASCE = new Criterium();
-			FillCriterium(critZPAvalueRB, c.RB.ZPA);
-			FillCriterium(critZPAvalueMR, c.MR.ZPA);
-			FillCriterium(critZPAvalueASCE, c.ASCE.ZPA);
+			FillCriterium(critZPAvalueRB, checkResults.RB.ZPA);
+			FillCriterium(critZPAvalueMR, checkResults.MR.ZPA);
+			FillCriterium(critZPAvalueASCE, checkResults.ASCE.ZPA);
 			var critCorrelationRB = new CriteriumCorr();
 			var critCorrelationMR = new CriteriumCorr();
 			var critCorrelationASCE = new CriteriumCorr();
 			var critCorrelationSEI = new CriteriumCorr();
-			FillCorrCriterium(critCorrelationRB, c.RB.Correlation);
-			FillCorrCriterium(critCorrelationMR, c.MR.Correlation);
-			FillCorrCriterium(critCorrelationASCE, c.ASCE.Correlation);
-			FillCorrCriterium(critCorrelationSEI, c.SEI.Correlation);
+			FillCorrCriterium(critCorrelationRB, checkResults.RB.Correlation);
+			FillCorrCriterium(critCorrelationMR, checkResults.MR.Correlation);
+			FillCorrCriterium(critCorrelationASCE, checkResults.ASCE.Correlation);
+			FillCorrCriterium(critCorrelationSEI, checkResults.SEI.Correlation);
 			var critRSratioRB = new Criterium();
 			var critRSratioMR = new Criterium();
 			var critRSratioASCE = new Criterium();
 			var critRSratioSEI = new Criterium();
-			FillCriterium(critRSratioRB, c.RB.RSratio);
-			FillCriterium(critRSratioMR, c.MR.RSratio);
-			FillCriterium(critRSratioASCE, c.ASCE.RSratio);
-			FillCriterium(critRSratioSEI, c.SEI.RSratio);
+			FillCriterium(critRSratioRB, checkResults.RB.RSratio);
+			FillCriterium(critRSratioMR, checkResults.MR.RSratio);
+			FillCriterium(critRSratioASCE, checkResults.ASCE.RSratio);
+			FillCriterium(critRSratioSEI, checkResults.SEI.RSratio);
 			var critDurationSEI = new Criterium();
-			FillCriterium(critDurationSEI, c.SEI.Duration);
+			FillCriterium(critDurationSEI, checkResults.SEI.Duration);
 			var critRSdiffRB = new Criterium();
 			var critRSdiffMR = new Criterium();
 			var critRSdiffASCE = new Criterium();
 			var critRSdiffSEI = new Criterium();
-			FillCriterium(critRSdiffRB, c.RB.RSdiff);
-			FillCriterium(critRSdiffMR, c.MR.RSdiff);
-			FillCriterium(critRSdiffASCE, c.ASCE.RSdiff);
-			FillCriterium(critRSdiffSEI, c.SEI.RSdiff);
+			FillCriterium(critRSdiffRB, checkResults.RB.RSdiff);
+			FillCriterium(critRSdiffMR, checkResults.MR.RSdiff);
+			FillCriterium(critRSdiffASCE, checkResults.ASCE.RSdiff);
+			FillCriterium(critRSdiffSEI, checkResults.SEI.RSdiff);
 			var critRSdiff_LFW_MR = new Criterium();
 			var critRSdiff_LFW_SEI = new Criterium();
-			FillCriterium(critRSdiff_LFW_MR, c.MR.RSdiff_LFW);
-			FillCriterium(critRSdiff_LFW_SEI, c.SEI.RSdiff_LFW);
+			FillCriterium(critRSdiff_LFW_MR, checkResults.MR.RSdiff_LFW);
+			FillCriterium(critRSdiff_LFW_SEI, checkResults.SEI.RSdiff_LFW);
 			var critPSD_ASCE = new Criterium();
 			var critPSD_SEI = new Criterium();
-			FillCriterium(critPSD_ASCE, c.ASCE.PSD);
-			FillCriterium(critPSD_SEI, c.SEI.PSD);
+			FillCriterium(critPSD_ASCE, checkResults.ASCE.PSD);
+			FillCriterium(critPSD_SEI, checkResults.SEI.PSD);
 			var critCentering_MR = new Criterium();
-			FillCriterium(critCentering_MR, c.MR.Centering);
+			FillCriterium(critCentering_MR, checkResults.MR.Centering);
 			
 			var critDictRB = new Dictionary<string, Criterium> {
 				{"critZPA", critZPAvalueRB}, 

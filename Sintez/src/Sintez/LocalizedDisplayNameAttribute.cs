@@ -35,7 +35,7 @@ namespace Sintez
 
     public class LocalizedDisplayNameAttribute : DisplayNameAttribute
     {
-        private ResourceManager categoryRM;
+        private ResourceManager resourceManager;
         private string value;
         private string table = "sintez.Properties.Resources";
 
@@ -43,7 +43,7 @@ namespace Sintez
         {
             value = val;
             // DisplayName looks the key up on every read, in the current UI culture.
-            categoryRM =
+            resourceManager =
                 new ResourceManager(table,
                     typeof(MainForm).Assembly);
         }
@@ -53,7 +53,7 @@ namespace Sintez
             {
                 try
                 {
-                    return categoryRM.GetString(value) ?? value;
+                    return resourceManager.GetString(value) ?? value;
                 }
                 catch (Exception)
                 {

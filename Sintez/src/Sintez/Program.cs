@@ -10,7 +10,7 @@ namespace Sintez
 {
 	static class Program
 	{
-		#region Cв-ва
+		#region Св-ва
 		private static MainForm _mainForm;
 		public static MainForm MainForm { get { return _mainForm; } }
 		#endregion

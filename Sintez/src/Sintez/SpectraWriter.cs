@@ -16,7 +16,7 @@ namespace Sintez
         {
             // Outside the try, so a bad path or an empty array throws to the caller, an empty array
             // before the file is opened.
-            ArrayList tArray = arrSpectra[0].arrFreq;
+            ArrayList frequencies = arrSpectra[0].arrFreq;
             StreamWriter fileStream = new StreamWriter(filePath);
 
             try
@@ -26,14 +26,14 @@ namespace Sintez
                     string str;
 
                     fileStream.WriteLine(setName);
-                    fileStream.WriteLine(tArray.Count.ToString() + ' ' + arrSpectra.Length + " 0");
+                    fileStream.WriteLine(frequencies.Count.ToString() + ' ' + arrSpectra.Length + " 0");
                     str = arrSpectra.Aggregate(string.Empty, (current, spec) => current + spec.Damping.ToString() + ' ');
                     fileStream.WriteLine(str);
                 }
 
-                for (int i = 0; i < tArray.Count; i++)
+                for (int i = 0; i < frequencies.Count; i++)
                 {
-                    string str = ((double)tArray[i]).ToString("F4");
+                    string str = ((double)frequencies[i]).ToString("F4");
                     str = arrSpectra.Aggregate(str, (current, spec) => current + '\t' + ((double)spec.arrAccel[i]).ToString("F4"));
                     fileStream.WriteLine(str);
                 }

@@ -156,7 +156,7 @@ namespace math_sintez_console_calculator.Calculator
     /// word. NotSet means there is no thread, nothing was signalled, or a stopped thread has just
     /// been cleaned up.
     /// </summary>
-    public unsafe CalculationThreadState CheckThreadState(ref DataExchange dataExchasge)
+    public unsafe CalculationThreadState CheckThreadState(ref DataExchange dataExchange)
     {
       if (this.m_hThread == null)
       {
@@ -243,7 +243,7 @@ namespace math_sintez_console_calculator.Calculator
       {
         SetEvent();
       }
-      dataExchasge = m_gcDataExchange;
+      dataExchange = m_gcDataExchange;
       return (CalculationThreadState)dwCalcState;
     }
 
