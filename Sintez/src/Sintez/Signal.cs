@@ -175,7 +175,7 @@ namespace Sintez
         public Direction dirY;
         public Direction dirZ;
 
-#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_1)]
+#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_x)]
         [LocalizedDisplayNameAttribute("Dir1"),
          critBrowsableAttribute(critBrowsableAttribute.SHOW_ALL),
          dirBrowsableAttribute(dirBrowsableAttribute.SHOW_x),
@@ -188,7 +188,7 @@ namespace Sintez
 
  #endregion
 
-#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_2)]
+#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_y)]
         [LocalizedDisplayNameAttribute("Dir2"),
          critBrowsableAttribute(critBrowsableAttribute.SHOW_ALL),
          corrBrowsableAttribute(corrBrowsableAttribute.SHOW_XYZ),
@@ -200,7 +200,7 @@ namespace Sintez
         }
 #endregion
 
-#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_3)]
+#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_z)]
         [LocalizedDisplayNameAttribute("Dir3"),
          critBrowsableAttribute(critBrowsableAttribute.SHOW_ALL),
          corrBrowsableAttribute(corrBrowsableAttribute.SHOW_XYZ),
@@ -259,7 +259,7 @@ namespace Sintez
             get { return dirYZ; }
         }
 
-#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_1_2)]
+#region [dirBrowsableAttribute(dirBrowsableAttribute.SHOW_z)]
         [critBrowsableAttribute(critBrowsableAttribute.SHOW_ALL),
          corrBrowsableAttribute(corrBrowsableAttribute.SHOW_XYZ),
          LocalizedDisplayNameAttribute("Dir3_1"),
